@@ -1,5 +1,20 @@
 namespace IC_Configurator
 {
+    public enum OperationDT32 { ReadLevels, ReadSetting, SearshSensors, WriteSetting }
+
+    public struct stSetting
+    {
+        public int VerHard;
+        public int VerFW;
+        public int mbAddr;
+        public int BaudRate;
+        public int CountSensor;
+        public int PeriodOprosa;
+        public int BaudRate2;
+        public int PorogADC;
+        public short[] SensorNetAddr;
+    }
+
     /// <summary>
     /// Holds the last values read from the device and the flags the form sets for the poll loop.
     /// </summary>

@@ -1,0 +1,12 @@
+using System;
+
+namespace IC_Configurator
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+        }
+    }
+}

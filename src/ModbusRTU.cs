@@ -229,7 +229,7 @@ namespace IC_Configurator
 
                     // The loop runs for the whole 500 ms even after the reply is read, so a write
                     // takes about 800 ms. Only an exact byte count is accepted, and any other
-                    // count returns false without setting modbusStatus.
+                    // count returns false with "No response".
                     while (tick_count < n_time_out)
                     {
                         tick_count = System.Environment.TickCount - first_tick_count;
@@ -240,7 +240,11 @@ namespace IC_Configurator
                         }
                         else continue;
                     }
-                    if (n == 0) return false;
+                    if (n == 0)
+                    {
+                        modbusStatus = "No response";
+                        return false;
+                    }
                 }
                 catch (Exception err)
                 {
@@ -305,7 +309,11 @@ namespace IC_Configurator
                         }
                         else continue ;
                      } 
-                    if (n == 0) return false;
+                    if (n == 0)
+                    {
+                        modbusStatus = "No response";
+                        return false;
+                    }
                 }
                 catch (Exception err)
                 {
@@ -350,7 +358,7 @@ namespace IC_Configurator
                 //Request is always 8 bytes:
                 byte[] message = new byte[8];
                 //Response buffer:
-                byte[] response = new byte[6 + CountInput / 8];
+                byte[] response = new byte[5 + (CountInput + 7) / 8];
 
                 //Build outgoing modbus message:
                 BuildMessage(address, (byte)READ_INPUT_STATUS, start, CountInput, ref message);
@@ -378,7 +386,11 @@ namespace IC_Configurator
                         }
                         else continue;
                     }
-                    if (n == 0) return false;
+                    if (n == 0)
+                    {
+                        modbusStatus = "No response";
+                        return false;
+                    }
                 }
                 catch (Exception err)
                 {
@@ -421,7 +433,7 @@ namespace IC_Configurator
                 //Request is always 8 bytes:
                 byte[] message = new byte[8];
                 //Response buffer:
-                byte[] response = new byte[6 + CountInput / 8];
+                byte[] response = new byte[5 + (CountInput + 7) / 8];
 
                 //Build outgoing modbus message:
                 BuildMessage(address, (byte)READ_COIL_STATUS, start, CountInput, ref message);
@@ -449,7 +461,11 @@ namespace IC_Configurator
                         }
                         else continue;
                     }
-                    if (n == 0) return false;
+                    if (n == 0)
+                    {
+                        modbusStatus = "No response";
+                        return false;
+                    }
                 }
                 catch (Exception err)
                 {

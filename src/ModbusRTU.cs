@@ -147,10 +147,6 @@ namespace IC_Configurator
             if (serial_port.IsOpen)
             {
 
-                // Drops stale bytes so that leftovers from an earlier timed-out exchange are not
-                // read as this reply.
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Device Address + Message (Function + Register + Value + 2 CRC)
                 byte[] message = new byte[8];
                 //Response buffer
@@ -162,6 +158,10 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port
                 try
                 {
+                    // Drops stale bytes so that leftovers from an earlier timed-out exchange are
+                    // not read as this reply.
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -195,8 +195,6 @@ namespace IC_Configurator
         {
             if (serial_port.IsOpen)
             {
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Device Address + Message (Function + Register + NumOfReg + ByteCount + 2 CRC)
                 byte[] message = new byte[9 + 2 * registers];
                 //Response buffer
@@ -216,6 +214,8 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port
                 try
                 {
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -275,8 +275,6 @@ namespace IC_Configurator
             if (serial_port.IsOpen)
             {
 
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Function 3 request is always 8 bytes:
                 byte[] message = new byte[8];
                 //Function 3 response buffer:
@@ -287,6 +285,8 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port:
                 try
                 {
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -353,8 +353,6 @@ namespace IC_Configurator
             if (serial_port.IsOpen)
             {
 
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Request is always 8 bytes:
                 byte[] message = new byte[8];
                 //Response buffer:
@@ -365,6 +363,8 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port:
                 try
                 {
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -428,8 +428,6 @@ namespace IC_Configurator
             if (serial_port.IsOpen)
             {
 
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Request is always 8 bytes:
                 byte[] message = new byte[8];
                 //Response buffer:
@@ -440,6 +438,8 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port:
                 try
                 {
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -503,8 +503,6 @@ namespace IC_Configurator
         {
             if (serial_port.IsOpen)
             {
-                serial_port.DiscardOutBuffer();
-                serial_port.DiscardInBuffer();
                 //Device Address + Message (Function + Register + Value + 2 CRC)
                 byte[] message = new byte[8];
                 //Response buffer
@@ -524,6 +522,8 @@ namespace IC_Configurator
                 //Send modbus message to Serial Port
                 try
                 {
+                    serial_port.DiscardOutBuffer();
+                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);

@@ -22,11 +22,12 @@ namespace IC_Configurator
             try
             {
                 StreamWriter sw;
-                FileStream fsOut = new FileStream(path, FileMode.Append, FileAccess.Write);
-                sw = new StreamWriter(fsOut);
-                sw.WriteLine(System.DateTime.Now.ToString()+"  -  " + line);
-                sw.Close();
-                fsOut.Dispose();
+                using (FileStream fsOut = new FileStream(path, FileMode.Append, FileAccess.Write))
+                {
+                    sw = new StreamWriter(fsOut);
+                    sw.WriteLine(System.DateTime.Now.ToString()+"  -  " + line);
+                    sw.Close();
+                }
             }
             catch (Exception)
             {

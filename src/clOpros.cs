@@ -57,10 +57,24 @@ namespace IC_Configurator
             return true;
         }
 
+        /// <summary>
+        /// Reopens the port unless Stop has run; Stop takes the same lock. If Open throws, e.g. the
+        /// adapter is unplugged or the port busy, returns false and the pass fails with no answer.
+        /// </summary>
         public Boolean CheckPort()
         {
-            if (transport.IsOpen == false)
-                transport.Open();
+            lock (transport)
+            {
+                try
+                {
+                    if (transport.IsOpen == false && _process)
+                        transport.Open();
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
             return true;
         }
 
@@ -153,6 +167,8 @@ namespace IC_Configurator
                                     CountRegistr = 15;
                                     short[] OutRegister = new short[CountRegistr];
                                     rez = modbusMaster.ReadHoldingRegisters(Address, StartRegister, CountRegistr, ref OutRegister);
+                                    if (!rez)
+                                        break;
 
                                     // Register 0x01 packs the hardware version in the high byte
                                     // and the firmware version in the low byte; for example,
@@ -171,8 +187,8 @@ namespace IC_Configurator
                                     {
                                         dt32.setting.SensorNetAddr[i] = OutRegister[i + 10];
                                     }
-                                    // Status and the switch to ReadLevels happen whether or not
-                                    // the read succeeded, so settings are read once per request.
+                                    // Status and the switch to ReadLevels happen only after a
+                                    // successful read; until then each pass reads the settings.
                                     dt32.Status = 1;
                                     dt32.op = OperationDT32.ReadLevels;
                                 }
@@ -285,8 +301,11 @@ namespace IC_Configurator
         /// </summary>
         public void Stop()
         {
-            _process = false;
-            transport.Close();
+            lock (transport)
+            {
+                _process = false;
+                transport.Close();
+            }
         }
     }
 }

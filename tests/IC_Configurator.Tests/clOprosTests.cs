@@ -134,18 +134,36 @@ namespace IC_Configurator.Tests
         }
 
         [Fact]
-        public void ErrorCount_RisesWithoutAnswerAndClearsWithOne()
+        public void ErrorCount_RisesWithoutAnswerAndClearsWithOne_SettingsReadOnlyFromAnAnswer()
         {
             using (var device = new DeviceStandIn())
             {
                 var opros = Opros(device);
                 opros.dt32.Address = 9;
+                opros.dt32.setting.PorogADC = 700;
                 opros.Start();
                 WaitUntil(() => opros.ErrorCount >= 2);
+                Assert.Equal(0, opros.dt32.Status);
+                Assert.Equal(700, opros.dt32.setting.PorogADC);
                 opros.dt32.Address = 1;
-                WaitUntil(() => opros.ErrorCount == 0);
+                WaitUntil(() => opros.ErrorCount == 0 && opros.dt32.Status == 1);
                 opros.Stop();
+                Assert.Equal(512, opros.dt32.setting.PorogADC);
             }
+        }
+
+        [Fact]
+        public void PortLost_PollGoesOnCountingFailures()
+        {
+            var device = new DeviceStandIn();
+            var opros = Opros(device);
+            opros.Start();
+            WaitUntil(() => opros.dt32.Status == 1);
+            device.Dispose();
+            WaitUntil(() => opros.ErrorCount >= 1);
+            opros.transport.Close();
+            WaitUntil(() => opros.ErrorCount >= 3);
+            opros.Stop();
         }
     }
 }

@@ -162,7 +162,6 @@ namespace IC_Configurator
                     // not read as this reply.
                     serial_port.DiscardOutBuffer();
                     serial_port.DiscardInBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
                     GetResponse(ref response);
@@ -215,7 +214,6 @@ namespace IC_Configurator
                 try
                 {
                     serial_port.DiscardOutBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -286,7 +284,6 @@ namespace IC_Configurator
                 try
                 {
                     serial_port.DiscardOutBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -365,7 +362,6 @@ namespace IC_Configurator
                 {
                     serial_port.DiscardOutBuffer();
                     serial_port.DiscardInBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
 
@@ -439,7 +435,6 @@ namespace IC_Configurator
                 try
                 {
                     serial_port.DiscardOutBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);
@@ -523,7 +518,6 @@ namespace IC_Configurator
                 try
                 {
                     serial_port.DiscardOutBuffer();
-                    serial_port.DiscardInBuffer();
                     serial_port.DiscardInBuffer();
                     serial_port.Write(message, 0, message.Length);
                     Thread.Sleep(delay);

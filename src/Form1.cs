@@ -132,7 +132,7 @@ namespace IC_Configurator
 
         private void buttonSearchSensors_Click(object sender, EventArgs e)
         {
-            opros.dt32.SerarschSensors = true;
+            opros.dt32.SearchSensors = true;
             Message("Поиск датчиков");
         }
 
@@ -171,9 +171,9 @@ namespace IC_Configurator
                 dt32.WriteSettingEnd = false;
                 Message(opros.ErrorCount == 0 ? "Настройки записаны" : "Настройки не записаны");
             }
-            if (dt32.SerarschSensorsEnd)
+            if (dt32.SearchSensorsEnd)
             {
-                dt32.SerarschSensorsEnd = false;
+                dt32.SearchSensorsEnd = false;
                 toolStripStatusMessage.Text = "Поиск датчиков завершён";
             }
             listViewSensors.Items.Clear();

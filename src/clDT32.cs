@@ -20,8 +20,8 @@ namespace IC_Configurator
     /// </summary>
     public class clDT32
     {
-        public bool SerarschSensors = false;
-        public bool SerarschSensorsEnd;
+        public bool SearchSensors = false;
+        public bool SearchSensorsEnd;
         public bool WriteSetting = false;
         public bool WriteSettingEnd = false;
         public byte Address;

@@ -99,9 +99,9 @@ namespace IC_Configurator
                         byte Address = dt32.Address;
                         byte StartRegister = 0;
                         //проверка команд из формы
-                        if (dt32.SerarschSensors)
+                        if (dt32.SearchSensors)
                         {
-                            dt32.SerarschSensors = false;
+                            dt32.SearchSensors = false;
                             dt32.op = OperationDT32.SearshSensors;
                         }
                         if (dt32.WriteSetting)
@@ -204,7 +204,7 @@ namespace IC_Configurator
                                     rez = modbusMaster.PresetSingleRegister(Address, StartRegister, 1);
                                     Thread.Sleep(2000);
                                     dt32.op = OperationDT32.ReadSetting;
-                                    dt32.SerarschSensorsEnd = true;
+                                    dt32.SearchSensorsEnd = true;
                                     break;
                                 }
                             case OperationDT32.WriteSetting:

@@ -57,7 +57,7 @@ namespace IC_Configurator.Tests
         }
 
         [Fact]
-        public void SerarschSensors_FindsTheSensorsAndReadsSettingsAgain()
+        public void SearchSensors_FindsTheSensorsAndReadsSettingsAgain()
         {
             using (var device = new DeviceStandIn())
             {
@@ -65,8 +65,8 @@ namespace IC_Configurator.Tests
                 opros.Start();
                 WaitUntil(() => opros.dt32.Status == 1);
                 opros.dt32.Status = 0;
-                opros.dt32.SerarschSensors = true;
-                WaitUntil(() => opros.dt32.SerarschSensorsEnd && opros.dt32.Status == 1);
+                opros.dt32.SearchSensors = true;
+                WaitUntil(() => opros.dt32.SearchSensorsEnd && opros.dt32.Status == 1);
                 opros.Stop();
                 Assert.Equal(3, opros.dt32.setting.CountSensor);
                 Assert.Equal(new short[] { 21, 22, 23, 0 }, opros.dt32.setting.SensorNetAddr);

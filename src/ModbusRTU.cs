@@ -47,7 +47,6 @@ namespace IC_Configurator
             //Function to calculate and return the CRC
             //of the given message
             ushort CRCFull = 0xFFFF;
-            byte CRCHigh = 0xFF, CRCLow = 0xFF;
             char CRCLSB;
 
             for (int i = 0; i < (message.Length) - 2; i++)
@@ -63,8 +62,8 @@ namespace IC_Configurator
                         CRCFull = (ushort)(CRCFull ^ 0xA001);
                 }
             }
-            CRC[1] = CRCHigh = (byte)((CRCFull >> 8) & 0xFF);
-            CRC[0] = CRCLow = (byte)(CRCFull & 0xFF);
+            CRC[1] = (byte)((CRCFull >> 8) & 0xFF);
+            CRC[0] = (byte)(CRCFull & 0xFF);
         }
 
         /// <summary>

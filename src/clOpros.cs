@@ -84,7 +84,6 @@ namespace IC_Configurator
         /// </summary>
         private void MeasurementLoop()
         {
-            Boolean trueconnected = false;
             ErrorCount = 0;
             while (_process)
             {
@@ -195,9 +194,7 @@ namespace IC_Configurator
                                 break;
                             case OperationDT32.SearshSensors:
                                 {
-                                    byte CountRegistr;
                                     StartRegister = 0x04;
-                                    CountRegistr = 1;
                                     // Writing 1 to register 0x04 starts the sensor search. The 2 s
                                     // wait comes before the settings are read again on the next
                                     // pass.
@@ -234,7 +231,6 @@ namespace IC_Configurator
                         }
                         // error reflects only the Modbus call made in this pass.
                         error = !rez;
-                        trueconnected = error;
                     }
                 }
                 // Events fire only when Complete has a handler. CompleteSearch is then called

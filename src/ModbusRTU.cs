@@ -153,7 +153,7 @@ namespace IC_Configurator
                 //Build outgoing modbus message
                 message[4] = (byte)(value >> 8);
                 message[5] = (byte)(value);
-                BuildMessage(address, (byte)0x06, register, ref message);
+                BuildMessage(address, 0x06, register, ref message);
                 //Send modbus message to Serial Port
                 try
                 {
@@ -208,7 +208,7 @@ namespace IC_Configurator
                     message[8 + 2 * i] = (byte)(values[i]);
                 }
                 //Build outgoing modbus message
-                BuildMessage(address, (byte)0x10, start, registers, ref message);
+                BuildMessage(address, 0x10, start, registers, ref message);
                 //Send modbus message to Serial Port
                 try
                 {
@@ -278,7 +278,7 @@ namespace IC_Configurator
                 byte[] response = new byte[5 + 2 * registers];
 
                 //Build outgoing modbus message:
-                BuildMessage(address, (byte)0x03, start, registers, ref message);
+                BuildMessage(address, 0x03, start, registers, ref message);
                 //Send modbus message to Serial Port:
                 try
                 {
@@ -355,7 +355,7 @@ namespace IC_Configurator
                 byte[] response = new byte[5 + (CountInput + 7) / 8];
 
                 //Build outgoing modbus message:
-                BuildMessage(address, (byte)READ_INPUT_STATUS, start, CountInput, ref message);
+                BuildMessage(address, READ_INPUT_STATUS, start, CountInput, ref message);
                 //Send modbus message to Serial Port:
                 try
                 {
@@ -429,7 +429,7 @@ namespace IC_Configurator
                 byte[] response = new byte[5 + (CountInput + 7) / 8];
 
                 //Build outgoing modbus message:
-                BuildMessage(address, (byte)READ_COIL_STATUS, start, CountInput, ref message);
+                BuildMessage(address, READ_COIL_STATUS, start, CountInput, ref message);
                 //Send modbus message to Serial Port:
                 try
                 {
@@ -512,7 +512,7 @@ namespace IC_Configurator
                     message[4] = 0x00;
                     message[5] = 0x00;
                 }
-                BuildMessage(address, (byte)0x05, register, ref message);
+                BuildMessage(address, 0x05, register, ref message);
                 //Send modbus message to Serial Port
                 try
                 {
